@@ -1,8 +1,11 @@
+using System.Xml;
 using ATSIICore;
 using ATSIICore.Report;
 using ATSIICore.Standards.G7;
+using Moq;
 using NUnit.Framework;
 using XRite.Utility;
+using XRite.Utility.Collections;
 using XRite.Utility.Rhino;
 
 namespace G7Report
@@ -104,6 +107,35 @@ namespace G7Report
                 {
                     Assert.IsTrue(_g7ReportBuilder.IsAttributeTypeValidForPatchTypeForReportType(ColorBar.EPatchType.Other, (EAttributeType)i));
                 }
+            });
+        }
+
+        /// <summary>
+        /// The helper's steps must run in the written order, with IsG7 set after InitReport and
+        /// before the first Create step; the helper's document is returned.
+        /// </summary>
+        [Test]
+        public void test_GenerateReport_StepOrder()
+        {
+            var helper = Mocks.CreateMock<Report.ReportBuilderHelper>("ReportName", null, null, null, null);
+            var helperMock = Mock.Get(helper);
+            var attributes = new Set();
+            var document = new XmlDocument();
+            var sequence = new MockSequence();
+            helperMock.InSequence(sequence).Setup(h => h.InitReport(7, attributes));
+            helperMock.InSequence(sequence).SetupSet(h => h.IsG7 = true);
+            helperMock.InSequence(sequence).Setup(h => h.CreateCommonElements());
+            helperMock.InSequence(sequence).Setup(h => h.CreateColorPatchMap());
+            helperMock.InSequence(sequence).Setup(h => h.CreateFrontSheetInformation());
+            helperMock.InSequence(sequence).Setup(h => h.CreateBackSheetInformation());
+            helperMock.InSequence(sequence).Setup(h => h.CalculateJobStatistics());
+            helperMock.InSequence(sequence).Setup(h => h.CreateAllAttributeElements());
+            helperMock.InSequence(sequence).Setup(h => h.CreateJobStatusElement());
+            helperMock.InSequence(sequence).Setup(h => h.GetXmlDocument()).Returns(document);
+
+            ReplayAndVerify(delegate()
+            {
+                Assert.AreSame(document, new G7ReportBuilder(null, null, helper, null).GenerateReport(7, attributes));
             });
         }
     }
