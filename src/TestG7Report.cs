@@ -40,7 +40,9 @@ namespace G7Report
                 pressOk.Start();
                 new G7Report().Run(null);
 
-                XmlElement report = LoadReport(Path.Combine(folder, "JobSummaryReport.xml"));
+                XmlDocument document = new XmlDocument();
+                document.Load(Path.Combine(folder, "JobSummaryReport.xml"));
+                XmlElement report = document.DocumentElement;
                 Assert.AreEqual("G7 Report", report.GetAttribute("Name"));
                 Assert.AreEqual("G7 job", report["JobName"].InnerText);
                 Assert.AreEqual("true", report["IsG7"].InnerText);
@@ -51,6 +53,7 @@ namespace G7Report
             {
                 pressOk.Dispose();
                 Directory.SetCurrentDirectory(previousDirectory);
+                Directory.Delete(folder, true);
             }
         }
 
@@ -61,13 +64,6 @@ namespace G7Report
             Assert.AreEqual("Top Sheet Side Information", bundle.GetTranslatedString("Top Sheet Side Information1"));
             Assert.IsTrue(bundle.KeyExists("Job Summary"));
             Assert.IsFalse(bundle.KeyExists("No Such Key"));
-        }
-
-        static XmlElement LoadReport(string path)
-        {
-            XmlDocument document = new XmlDocument();
-            document.Load(path);
-            return document.DocumentElement;
         }
     }
 }
