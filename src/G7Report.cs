@@ -34,7 +34,7 @@ namespace G7Report
 
             // The chooser only lists jobs from the database filtered to the G7 standard, so jobs
             // checked against other standards never appear.
-            ModelJobChooser modelJobChooser = new ModelJobChooser((ATSIICore.JobList.JobList)new JobListFactory().CreateJobListFromDBFiltered(EStandardType.G7));
+            ModelJobChooser modelJobChooser = new ModelJobChooser(new JobListFactory().CreateJobListFromDBFiltered(EStandardType.G7));
 
             FrmJobChooserView jobChooserView = new FrmJobChooserView();
             Shower jobChooserViewShowHideHelper = new Shower(jobChooserView);
